@@ -18,6 +18,7 @@ while (PlayerPosition.isPlaying)
     Engine.Step();
 }
 Engine.Release(KeyCode.RightArrow);
+Engine.Step();
 Console.WriteLine($"attempt 0 over after {PlayerPosition.highestTime} steps; replay shown: {stage.replay.activeSelf}");
 
 stage.buttons.Replay();
