@@ -102,9 +102,9 @@ public class PlayerMove:MonoBehaviour
                 isGoal=true;
                 PlayerPosition.isPlaying=false;
                 isMovingPlayer=false;
-                // Unlocks the next stage only when one exists, so stageNumberHighest never passes
-                // the total from here.
-                if(StageCounter.stageNumberNow<StageCounter.stageNumberAll)
+                // Clearing the highest unlocked stage unlocks the next one when one exists; an
+                // earlier stage unlocks nothing, so stageNumberHighest never passes the total.
+                if((StageCounter.stageNumberNow==StageCounter.stageNumberHighest)&&(StageCounter.stageNumberNow<StageCounter.stageNumberAll))
                 {
                     StageCounter.stageNumberHighest++;
                 }
