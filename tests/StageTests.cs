@@ -6,11 +6,13 @@ using Xunit;
 /// <summary>Jobs 9 to 14: a stage as example/StageScene builds it, played through the real scripts.</summary>
 public class StageTests
 {
-    /// <summary>Builds and loads a stage of the twelve, then clicks GameStart.</summary>
-    internal static StageScene Play(int stage = 1, int highestTime = 10, int roopNumberHighest = 3)
+    /// <summary>Builds a stage of the twelve, with what furnish adds, loads it and clicks GameStart.</summary>
+    internal static StageScene Play(int stage = 1, int highestTime = 10, int roopNumberHighest = 3,
+        System.Action<StageScene> furnish = null)
     {
         StageCounter.stageNumberAll = 12;
         StageScene scene = new StageScene(stage, highestTime, roopNumberHighest);
+        furnish?.Invoke(scene);
         Engine.Load();
         scene.buttons.GameStart();
         return scene;
