@@ -76,7 +76,8 @@ namespace UnityEngine
                         body.transform.position = body.transform.position + body.velocity * step;
                     }
                     steps++;
-                    foreach (var call in invokes.Where(c => c.due <= time + 1e-9).ToList())
+                    // The float step is not exactly 0.02, so a due time counts as reached within 1e-6 s.
+                    foreach (var call in invokes.Where(c => c.due <= time + 1e-6).ToList())
                     {
                         invokes.Remove(call);
                         Call(call.target, call.method);
