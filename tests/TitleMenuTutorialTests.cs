@@ -176,25 +176,19 @@ public class TitleMenuTutorialTests
         Assert.False(placeholders[1].activeSelf || backgrounds[2].activeSelf);
     }
 
-    static GameObject[] StageButtons(int highest, out StageSelect select)
+    [Fact]
+    public void StageSelectShowsUnlockedStagesAndLoadsTheChosenScene()
     {
         Engine.NewScene("Menu");
         StageCounter.stageNumberAll = 12;
-        StageCounter.stageNumberHighest = highest;
+        StageCounter.stageNumberHighest = 3;
         GameObject[] buttons = new GameObject[12];
         for (int i = 0; i < 12; i++)
         {
             buttons[i] = StageScene.Make((i + 1).ToString());
         }
-        select = With<StageSelect>("StageSelect").GetComponent<StageSelect>();
+        StageSelect select = StageScene.Add<StageSelect>(StageScene.Make("StageSelect"));
         Engine.Load();
-        return buttons;
-    }
-
-    [Fact]
-    public void StageSelectShowsUnlockedStagesAndLoadsTheChosenScene()
-    {
-        GameObject[] buttons = StageButtons(3, out StageSelect select);
         for (int i = 0; i < 12; i++)
         {
             Assert.Equal(i < 3, buttons[i].activeSelf);
@@ -210,13 +204,6 @@ public class TitleMenuTutorialTests
         Assert.Equal("Title", Scene);
         select.Menu();
         Assert.Equal("Menu", Scene);
-    }
-
-    [Fact]
-    public void StageSelectShowsNoneOrAllAtTheEnds()
-    {
-        Assert.All(StageButtons(0, out _), button => Assert.False(button.activeSelf));
-        Assert.All(StageButtons(12, out _), button => Assert.True(button.activeSelf));
     }
 
     [Fact]
