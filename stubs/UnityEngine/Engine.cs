@@ -113,9 +113,13 @@ namespace UnityEngine
         {
             foreach (GameObject o in objects.ToList())
             {
-                foreach (Component component in o.components.ToList().Where(c => o.activeSelf))
+                foreach (Component component in o.components.ToList())
                 {
-                    Call(component, message);
+                    // Checked before each component, as an earlier one may have hidden the object.
+                    if (o.activeSelf)
+                    {
+                        Call(component, message);
+                    }
                 }
             }
         }
