@@ -14,14 +14,17 @@ public class TitleMenuTutorialTests
         return made;
     }
 
-    static GameObject Door(out Collider player)
+    /// <summary>A title scene whose player presses the key inside the door.</summary>
+    static Collider OpenDoor(KeyCode key)
     {
         Engine.NewScene("Title");
-        player = StageScene.Make("Player", "Player").AddComponent<Collider>();
+        Collider player = StageScene.Make("Player", "Player").AddComponent<Collider>();
         GameObject door = StageScene.Make("Door");
         StageScene.Add<StartDoorAnimation>(door, ("player", player.gameObject), ("visibleGoal", With<Animator>("VisibleGoal")));
         Engine.Load();
-        return door;
+        Engine.Press(key);
+        door.SendMessage("OnTriggerStay", player);
+        return player;
     }
 
     [Fact]
@@ -44,9 +47,7 @@ public class TitleMenuTutorialTests
     [Fact]
     public void TitleDoorHidesThePlayerAndLoadsTheMenu()
     {
-        GameObject door = Door(out Collider player);
-        Engine.Press(KeyCode.UpArrow);
-        door.SendMessage("OnTriggerStay", player);
+        Collider player = OpenDoor(KeyCode.UpArrow);
         Assert.False(player.gameObject.activeSelf);
         Assert.True(GameObject.Find("VisibleGoal").GetComponent<Animator>().GetBool("openingTrigger"));
         Engine.Step(100);
@@ -56,9 +57,7 @@ public class TitleMenuTutorialTests
     [Fact]
     public void DoorLoadWaitsForItsScaledTime()
     {
-        GameObject door = Door(out Collider player);
-        Engine.Press(KeyCode.W);
-        door.SendMessage("OnTriggerStay", player);
+        OpenDoor(KeyCode.W);
         Time.timeScale = 0;
         Engine.Step(200);
         Assert.Equal("Title", Scene);
