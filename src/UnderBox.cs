@@ -11,6 +11,9 @@ public class UnderBox : MonoBehaviour
     
     private bool isOnConveyor = false;
 
+    // How many conveyors the box touches, so moving from one onto the next keeps the push.
+    private int conveyorCount = 0;
+
     //박스에 붙일 리지드바디
     private Rigidbody boxRigidbody;
 
@@ -66,17 +69,17 @@ public class UnderBox : MonoBehaviour
         
         if(collider.gameObject.tag =="Conveyor")
         {
+            conveyorCount++;
             isOnConveyor = true;
         }
     }
 
     void OnTriggerExit(Collider collider)
     {
-        // Any carrier tag leaving clears the parent, even if it is not the object the box was
-        // attached to.
+        // Only the carrier the box hangs under clears the parent when it leaves.
         if(Box.transform.parent != null)
         {
-            if(collider.gameObject.tag == "MovingObject" || collider.gameObject.tag == "PosPlayer")
+            if((collider.gameObject.tag == "MovingObject" || collider.gameObject.tag == "PosPlayer") && emptyObject.transform.parent == collider.gameObject.transform)
             {
                 Box.transform.parent = null;
                 // Destroying the helper after unparenting keeps the box from being destroyed along
@@ -93,7 +96,8 @@ public class UnderBox : MonoBehaviour
         
         if(collider.gameObject.tag == "Conveyor")
         {
-            isOnConveyor = false;
+            conveyorCount--;
+            isOnConveyor = conveyorCount > 0;
         }
     }
 }

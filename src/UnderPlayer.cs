@@ -17,6 +17,9 @@ public class UnderPlayer : MonoBehaviour
     //컨베이어 위에 있는지 확인하는 블리언 변수
     private bool isOnConveyor = false;
 
+    // How many conveyors the feet touch, so stepping from one onto the next keeps the push.
+    private int conveyorCount = 0;
+
     //점프속도
     public static float jumpSpeed = 11f;
 
@@ -70,6 +73,7 @@ public class UnderPlayer : MonoBehaviour
     {
         if(collider.gameObject.tag == "Conveyor")
         {
+            conveyorCount++;
             isOnConveyor = true;
             Debug.Log(isOnConveyor); 
         }
@@ -92,13 +96,15 @@ public class UnderPlayer : MonoBehaviour
     {
         if(collider.gameObject.tag == "Conveyor")
         {
-            isOnConveyor = false;
+            conveyorCount--;
+            isOnConveyor = conveyorCount > 0;
             Debug.Log(isOnConveyor); 
         }
 
         if(Player.transform.parent != null)
         {
-            if(collider.gameObject.tag == "MovingObject")
+            // Only leaving the object that carries the player lets it go.
+            if(collider.gameObject.tag == "MovingObject" && emptyObject.transform.parent == collider.gameObject.transform)
             {
                 Player.transform.parent = null;
                 Destroy(emptyObject);

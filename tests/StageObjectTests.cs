@@ -116,9 +116,14 @@ public class StageObjectTests
         ConveyorOf(100);
         Engine.Load();
 
-        Collider belt = Trigger("Conveyor");
-        feet.SendMessage("OnTriggerEnter", belt);
-        under.SendMessage("OnTriggerEnter", belt);
+        // Both cross from one belt onto the next, leaving the first after touching the second.
+        Collider belt = Trigger("Conveyor"), next = Trigger("Conveyor");
+        foreach (GameObject sensor in new[] { feet, under })
+        {
+            sensor.SendMessage("OnTriggerEnter", belt);
+            sensor.SendMessage("OnTriggerEnter", next);
+            sensor.SendMessage("OnTriggerExit", belt);
+        }
         for (int step = 1; step <= 3; step++)
         {
             Engine.Step();
