@@ -13,8 +13,7 @@ public class BoxMove:MonoBehaviour
     void Start()
     {
         boxRigidbody = this.gameObject.GetComponent<Rigidbody>();
-        Transform boxPositionTransform = this.transform;
-        boxPosition = boxPositionTransform.position;
+        boxPosition = this.transform.position;
     }
 
     // Update is called once per frame

@@ -32,8 +32,6 @@ public class ButtonSystem:MonoBehaviour
     public Sprite[] teachButtonSprite;
     public Sprite[] gameStartSprite;
 
-    private int stageNumberTemp;
-
     [SerializeField] int roopNumberHighestTemp;
     public static int roopNumberHighest;
 
@@ -205,10 +203,9 @@ public class ButtonSystem:MonoBehaviour
     {
         
 
-        stageNumberTemp=StageCounter.stageNumberNow+1;
         // Loads the scene named one past the current stage; the goal handler hides this button on
         // the last stage.
-        SceneManager.LoadScene(stageNumberTemp.ToString());
+        SceneManager.LoadScene((StageCounter.stageNumberNow+1).ToString());
     }
 
 

@@ -27,8 +27,6 @@ public class StageCounter:MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int worldNumberNow=stageNumberHighest/6;
-       
         // Six stages per floor, rounding up: highest stage 7 gives floor 2, 6 gives 1, 0 gives 0.
         worldNumberHighest=(stageNumberHighest+5)/6;
         

@@ -15,8 +15,7 @@ public class StageSelect:MonoBehaviour
         // always a prefix.
         for(int i=0;i<StageCounter.stageNumberAll;i++)
         {
-            int valTemp=i+1;
-           stageNumber[i]= GameObject.Find(valTemp.ToString());
+           stageNumber[i]= GameObject.Find((i+1).ToString());
 
             stageNumber[i].SetActive(false);
         }

@@ -15,10 +15,9 @@ public class TutorialDoor : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Transform transform = nextDoor.transform;
         // The destination is read once at Start, so moving nextDoor later does not change where
         // the player lands.
-        nextDoorPos = transform.position;
+        nextDoorPos = nextDoor.transform.position;
 
         audioSource = GetComponent<AudioSource>();
     }
