@@ -36,7 +36,7 @@ public class BoxMove:MonoBehaviour
         if (!PlayerPosition.isPlaying)
         {
             this.transform.position=boxPosition;
-            boxRigidbody.velocity=new Vector3(0,0,0);
+            boxRigidbody.velocity=Vector3.zero;
 
         }
         else{

@@ -84,7 +84,7 @@ public class PlayerMove:MonoBehaviour
     else
     {
         // Frozen whenever an attempt is over.
-        myRigidbody.velocity=new Vector3(0,0,0);
+        myRigidbody.velocity=Vector3.zero;
     }
 
     

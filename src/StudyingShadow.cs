@@ -87,7 +87,7 @@ public class StudyingShadow:MonoBehaviour
             Timer.SetActive(true);
 
             // Fill goes from 0 to just under 1 over the attempt, e.g. step 250 of 500 gives 0.5.
-            timerImage.fillAmount=(float)PlayerPosition.timeCounter/(float)PlayerPosition.highestTime;
+            timerImage.fillAmount=(float)PlayerPosition.timeCounter/PlayerPosition.highestTime;
         }
 
         studyingAnimator.SetInteger("whoStudy",PlayerPosition.roopCounter);
