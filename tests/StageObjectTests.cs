@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 19: the stage objects, with trigger contacts delivered as the engine would.</summary>
+/// <summary>The stage objects, with trigger contacts delivered as the engine would.</summary>
 public class StageObjectTests
 {
     static Collider Trigger(string tag) => StageScene.Make(tag, tag).AddComponent<Collider>();

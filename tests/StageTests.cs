@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 to 14: a stage as example/StageScene builds it, played through the real scripts.</summary>
+/// <summary>A stage as example/StageScene builds it, played through the real scripts.</summary>
 public class StageTests
 {
     /// <summary>Builds a stage of the twelve, with what furnish adds, loads it and clicks GameStart.</summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 2 to 8, 20 and 21: the title, the menu and the tutorial.</summary>
+/// <summary>The title, the menu and the tutorial.</summary>
 public class TitleMenuTutorialTests
 {
     static string Scene => SceneManager.GetActiveScene().name;
