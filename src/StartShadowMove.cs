@@ -21,13 +21,13 @@ public class StartShadowMove:MonoBehaviour
         shadowAnimator=shadowAnim.GetComponent<Animator>();
         playerTransform=player.GetComponent<Transform>();
 
-        Transform startTransForm=start.GetComponent<Transform>();
+        Transform startTransform=start.GetComponent<Transform>();
 
         // Buffer starts filled with the start position, so the shadow waits there until real
         // positions reach slot 0.
         for(int i=0;i<100;i++)
         {
-            playerPosition[i]=startTransForm.position;
+            playerPosition[i]=startTransform.position;
         }
     }
 
@@ -53,12 +53,12 @@ public class StartShadowMove:MonoBehaviour
         this.transform.position=playerPosition[0];
 
         float playerPositionXNow=playerPosition[0].x;
-        float playerPositionXPrev=playerPosition[1].x;
-        if(playerPositionXNow!=playerPositionXPrev)
+        float playerPositionXNext=playerPosition[1].x;
+        if(playerPositionXNow!=playerPositionXNext)
         {
-            // Facing is the reverse of the stage shadows, so this model's rotation convention
-            // differs.
-            if(playerPositionXNow>playerPositionXPrev)
+            // Slot 1 is where the shadow goes next, so moving right faces 180 degrees, as the stage
+            // shadows do.
+            if(playerPositionXNow>playerPositionXNext)
             {
                 shadowAnim.transform.rotation=Quaternion.Euler(0,0,0);
             }
